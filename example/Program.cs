@@ -6,7 +6,7 @@ namespace ConcreteCloud.Utility.Example
     public class Program
     {
         /// <summary>
-        ///     打印几组示例点之间的距离和方位角
+        ///     打印几组示例点之间的距离、驾车距离和方位角
         /// </summary>
         public static void Main()
         {
@@ -21,6 +21,8 @@ namespace ConcreteCloud.Utility.Example
                 Console.WriteLine($"({p[0]},{p[1]}) -> ({p[2]},{p[3]})");
                 Console.WriteLine($"  GetDistance:   {MapHelper.GetDistance(p[0], p[1], p[2], p[3]):F0} m");
                 Console.WriteLine($"  GetAngleByGps: {MapHelper.GetAngleByGps(p[0], p[1], p[2], p[3]):F1} deg");
+                Console.WriteLine($"  GetGdDistance: {MapHelper.GetGdDistance(p[0], p[1], p[2], p[3])} m");
+                Console.WriteLine($"  GetGdObject:   {MapHelper.GetGdObject(p[0], p[1], p[2], p[3])?.route.paths[0].distance} m");
             }
         }
     }
