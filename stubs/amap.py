@@ -2,9 +2,10 @@
 """A plain stand-in for the AMap driving-route endpoint (/v3/direction/driving), for runs with no internet.
 
 python3 stubs/amap.py CMD ARGS... serves it on a free 127.0.0.1 port as an HTTP proxy, runs CMD with
-http_proxy pointing there, and exits with CMD's status. Each answer is computed from the request: the
-"distance" of the one path is the great-circle distance between origin and destination on a sphere of
-radius 6378137 m, in whole metres. Only the fields that MapHelper's callers read are sent."""
+HTTP_PROXY pointing there (NuGet's restore reads only http_proxy, so it still goes direct), and exits
+with CMD's status. Each answer is computed from the request: the "distance" of the one path is the
+great-circle distance between origin and destination on a sphere of radius 6378137 m, in whole metres.
+Only the fields that MapHelper's callers read are sent."""
 import http.server, json, math, os, subprocess, sys, threading
 from urllib.parse import parse_qs, urlsplit
 
@@ -56,7 +57,7 @@ class Handler(http.server.BaseHTTPRequestHandler):
 if __name__ == "__main__":
     server = http.server.ThreadingHTTPServer(("127.0.0.1", 0), Handler)
     threading.Thread(target=server.serve_forever, daemon=True).start()
-    env = dict(os.environ, http_proxy=f"http://127.0.0.1:{server.server_port}")
+    env = dict(os.environ, HTTP_PROXY=f"http://127.0.0.1:{server.server_port}")
     try:
         status = subprocess.run(sys.argv[1:], env=env).returncode
     finally:
