@@ -53,8 +53,8 @@ namespace ConcreteCloud.Utility.Helpers
             lng2 = Math.Ceiling(lng2 * 1000000) / 1000000;
             // The route service expects "longitude,latitude", the reverse of this method's
             // parameter order.
-            string origin = $"{lng1},{lat1}";
-            string destination = $"{lng2},{lat2}";
+            string origin = FormattableString.Invariant($"{lng1},{lat1}");
+            string destination = FormattableString.Invariant($"{lng2},{lat2}");
             double result = 0;
             var jsonObj = GetGdLine(origin, destination);
             // GetGdLine already returns null unless status is 1, so the status test here only
@@ -90,8 +90,8 @@ namespace ConcreteCloud.Utility.Helpers
             lng1 = Math.Ceiling(lng1 * 1000000) / 1000000;
             lat2 = Math.Ceiling(lat2 * 1000000) / 1000000;
             lng2 = Math.Ceiling(lng2 * 1000000) / 1000000;
-            string origin = $"{lng1},{lat1}";
-            string destination = $"{lng2},{lat2}";
+            string origin = FormattableString.Invariant($"{lng1},{lat1}");
+            string destination = FormattableString.Invariant($"{lng2},{lat2}");
             return GetGdLine(origin, destination);
         }
 
@@ -105,7 +105,7 @@ namespace ConcreteCloud.Utility.Helpers
         {
             // DownloadString throws on network or HTTP errors, and nothing here catches them, so
             // they reach the caller.
-            System.Net.WebClient _WebClient = new System.Net.WebClient();//新建WebClient实例
+            using System.Net.WebClient _WebClient = new System.Net.WebClient();//新建WebClient实例
 
             var key = "YOUR_AMAP_KEY";
             // origin and destination are placed into the query as given, without escaping.
