@@ -169,19 +169,19 @@ namespace ConcreteCloud.Utility.Helpers
                 // range 270 to 360.
                 result_A = (360 + A);
             }
-            else if (lng_a > lng_b && lat_a == lat_b)//正east
+            else if (lng_a > lng_b && lat_a == lat_b)//正东
             {
                 result_A = (90);
             }
-            else if (lng_a < lng_b && lat_a == lat_b)//正west
+            else if (lng_a < lng_b && lat_a == lat_b)//正西
             {
                 result_A = (270);
             }
-            else if (lng_a == lng_b && lat_a > lat_b)//正north
+            else if (lng_a == lng_b && lat_a > lat_b)//正北
             {
                 result_A = (0);
             }
-            else if (lng_a == lng_b && lat_a < lat_b)//正south
+            else if (lng_a == lng_b && lat_a < lat_b)//正南
             {
                 result_A = (180);
             }
