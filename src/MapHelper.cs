@@ -138,11 +138,10 @@ namespace ConcreteCloud.Utility.Helpers
             var lat_b = lat1;
             var lng_b = lng1;
             var ns = 90;
-            var PI = Math.PI;
-            var b = (ns - lat_b) * PI / 180d;
+            var b = (ns - lat_b) * Math.PI / 180d;
 
-            var a = (ns - lat_a) * PI / 180d;
-            var C = (lng_a - lng_b) * PI / 180d;
+            var a = (ns - lat_a) * Math.PI / 180d;
+            var C = (lng_a - lng_b) * Math.PI / 180d;
 
             var cosc = Math.Cos(a) * Math.Cos(b) + Math.Sin(a) * Math.Sin(b) * Math.Cos(C);
             var sinc = Math.Sqrt((1 - cosc * cosc));
