@@ -166,23 +166,23 @@ namespace ConcreteCloud.Utility.Helpers
             {
                 // Adding 360 maps the negative asin result of the west-north quadrant into the
                 // range 270 to 360.
-                result_A = (360 + A);
+                result_A = 360 + A;
             }
             else if (lng_a > lng_b && lat_a == lat_b)//正东
             {
-                result_A = (90);
+                result_A = 90;
             }
             else if (lng_a < lng_b && lat_a == lat_b)//正西
             {
-                result_A = (270);
+                result_A = 270;
             }
             else if (lng_a == lng_b && lat_a > lat_b)//正北
             {
-                result_A = (0);
+                result_A = 0;
             }
             else if (lng_a == lng_b && lat_a < lat_b)//正南
             {
-                result_A = (180);
+                result_A = 180;
             }
             return result_A;
         }
